@@ -130,10 +130,10 @@ public class RotatableGuiItem : MonoBehaviour {
 		{
 			// When released, SrotateAngle halves each frame and then snaps to zero once within
 			// ±0.2, for example 0.8, 0.4, 0.2, 0.
-			if(SrotateAngle < -0.2)
+			if(SrotateAngle < -0.2f)
 			{
 				SrotateAngle -= SrotateAngle/2;
-			}else if( SrotateAngle > 0.2)
+			}else if( SrotateAngle > 0.2f)
 			{
 				SrotateAngle -= SrotateAngle/2;
 			}else{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class AdmobAd {
 	static AdmobAd instance = new AdmobAd ();
-	public static AdmobAd Instance () { return instance; }
+	public static AdmobAd Instance () => instance;
 	public void Init (string id) { Debug.Log ("AdmobAd.Init " + id); }
 	public void LoadInterstitialAd () { Debug.Log ("AdmobAd.LoadInterstitialAd"); }
 }

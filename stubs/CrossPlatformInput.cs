@@ -2,5 +2,5 @@
 using UnityEngine;
 
 public static class CrossPlatformInput {
-	public static float GetAxis (string name) { return Input.GetAxis (name); }
+	public static float GetAxis (string name) => Input.GetAxis (name);
 }

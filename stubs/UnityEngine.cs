@@ -6,22 +6,21 @@ using System.Reflection;
 namespace UnityEngine {
 	public class Object {
 		public string name;
-		public static Object Instantiate (Object original) { return new GameObject (original.name + "(Clone)"); }
+		public static Object Instantiate (Object original) => new GameObject (original.name + "(Clone)");
 	}
 
 	public class GameObject : Object {
-		public static List<GameObject> scene = new List<GameObject> ();	// every object made since the scene was cleared
+		public static List<GameObject> scene = new List<GameObject> ();
 		public string tag = "Untagged";
 		public bool activeSelf = true;
 		public Transform transform;
 		List<Component> components = new List<Component> ();
 		public GameObject (string name) { this.name = name; transform = AddComponent<Transform> (); scene.Add (this); }
 		public void SetActive (bool value) { activeSelf = value; }
-		public static GameObject Find (string name) { return scene.Find (o => o.activeSelf && o.name == name); }
-		public Camera camera { get { return GetComponent<Camera> (); } }
+		public static GameObject Find (string name) => scene.Find (o => o.activeSelf && o.name == name);
+		public Camera camera => GetComponent<Camera> ();
 		public T AddComponent<T> () where T : Component, new () { T c = new T (); c.gameObject = this; components.Add (c); return c; }
 		public T GetComponent<T> () where T : Component { return (T)components.Find (c => c is T); }
-		// Calls the named method, public or private, on each component that has it, with the value where it takes one.
 		public void SendMessage (string method, object value = null) {
 			foreach (Component c in components) {
 				MethodInfo m = c.GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -32,10 +31,10 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
-		public new string name { get { return gameObject.name; } }
-		public string tag { get { return gameObject.tag; } }
-		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody> (); } }
+		public Transform transform => gameObject.transform;
+		public new string name => gameObject.name;
+		public string tag => gameObject.tag;
+		public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody> ();
 	}
 	public class MonoBehaviour : Component { }
 	public class Rigidbody : Component { public Vector3 velocity; }
@@ -43,8 +42,8 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		public Vector3 position, eulerAngles;
-		// Adds to the Euler angles: a turn about the own axes for z, the only axis the scripts turn about.
-		public void Rotate (float x, float y, float z) { eulerAngles = new Vector3 (eulerAngles.x + x, eulerAngles.y + y, eulerAngles.z + z); }
+		// Turns about the own z, the only axis the scripts turn about.
+		public void Rotate (float x, float y, float z) { eulerAngles.z += z; }
 		// Moves along the own axes, turned by the Euler angles about z, then x, then y.
 		public void Translate (float x, float y, float z) {
 			float r = eulerAngles.z * Mathf.Deg2Rad, c = MathF.Cos (r), s = MathF.Sin (r);
@@ -59,8 +58,8 @@ namespace UnityEngine {
 	// A box, centre and size about its object's position, not turned with it.
 	public class Collider : Component {
 		public Vector3 center, size;
-		public float Min (int i) { return transform.position[i] + center[i] - size[i] / 2; }
-		public float Max (int i) { return transform.position[i] + center[i] + size[i] / 2; }
+		public float Min (int i) => transform.position[i] + center[i] - size[i] / 2;
+		public float Max (int i) => transform.position[i] + center[i] + size[i] / 2;
 		public bool Overlaps (Collider o) {
 			for (int i = 0; i < 3; i++) if (Max (i) < o.Min (i) || o.Max (i) < Min (i)) return false;
 			return true;
@@ -70,70 +69,67 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
+		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
 	}
 
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
-		public float magnitude { get { return MathF.Sqrt (x * x + y * y + z * z); } }
-		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
+		public float this[int i] => i == 0 ? x : i == 1 ? y : z;
+		public float magnitude => MathF.Sqrt (x * x + y * y + z * z);
+		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
+		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
+		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
 		public override string ToString () { return string.Format ("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 
 	public struct Rect {
 		public float xMin, yMin, width, height;
-		public Rect (float x, float y, float width, float height) { xMin = x; yMin = y; this.width = width; this.height = height; }
-		public bool Contains (Vector2 p) { return p.x >= xMin && p.x < xMin + width && p.y >= yMin && p.y < yMin + height; }
+		public Rect (float x, float y, float w, float h) { xMin = x; yMin = y; width = w; height = h; }
+		public bool Contains (Vector2 p) => p.x >= xMin && p.x < xMin + width && p.y >= yMin && p.y < yMin + height;
 	}
 
 	public static class Mathf {
 		public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
-		public static float Atan2 (float y, float x) { return MathF.Atan2 (y, x); }
-		public static float Clamp (float value, float min, float max) { return Math.Clamp (value, min, max); }
+		public static float Atan2 (float y, float x) => MathF.Atan2 (y, x);
+		public static float Clamp (float value, float min, float max) => Math.Clamp (value, min, max);
 	}
 
 	public class ExecuteInEditMode : Attribute { }
 	public static class Time { public static float deltaTime; }
 	public static class Screen { public static int width = 1280, height = 800; }
-	public static class Application { public static bool isEditor { get { return false; } } public static int loadedLevel; }
+	public static class Application { public static bool isEditor; public static int loadedLevel; }
 
 	public struct Touch { public Vector2 position; public TouchPhase phase; }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public static class Input {
 		public static Touch[] touches = new Touch[0];	// the touches a host sets for the frame
-		public static int touchCount { get { return touches.Length; } }
+		public static int touchCount => touches.Length;
 		public static Dictionary<string, float> axes = new Dictionary<string, float> ();
 		public static float GetAxis (string name) { axes.TryGetValue (name, out float v); return v; }
 	}
 
-	public struct Ray { public Vector3 origin, direction; }
+	// A ray along +z, the only kind a camera casts here.
+	public struct Ray { public Vector3 origin; }
 	public struct RaycastHit { public Transform transform; }
 	public class Camera : Component {
-		// An orthographic view along +z from the camera's position, one world unit to a screen pixel.
+		// Orthographic, one world unit to a pixel.
 		public Ray ScreenPointToRay (Vector2 p) {
 			Vector3 c = transform.position;
-			return new Ray { origin = new Vector3 (c.x + p.x - Screen.width / 2, c.y + p.y - Screen.height / 2, c.z), direction = new Vector3 (0, 0, 1) };
+			return new Ray { origin = new Vector3 (c.x + p.x - Screen.width / 2, c.y + p.y - Screen.height / 2, c.z) };
 		}
 	}
 	public static class Physics {
-		// The nearest active object whose Collider box the ray passes through.
 		public static bool Raycast (Ray ray, out RaycastHit hit) {
 			hit = new RaycastHit ();
-			float best = float.MaxValue;
+			Vector3 p = ray.origin;
+			float nearest = float.MaxValue;
 			foreach (GameObject o in GameObject.scene) {
 				Collider c = o.GetComponent<Collider> ();
-				if (!o.activeSelf || c == null) continue;
-				float near = 0, far = float.MaxValue;
-				for (int i = 0; i < 3; i++) {
-					float a = (c.Min (i) - ray.origin[i]) / ray.direction[i], b = (c.Max (i) - ray.origin[i]) / ray.direction[i];
-					near = Math.Max (near, Math.Min (a, b));
-					far = Math.Min (far, Math.Max (a, b));
+				if (o.activeSelf && c != null && c.Min (0) <= p.x && p.x <= c.Max (0) && c.Min (1) <= p.y && p.y <= c.Max (1) && p.z <= c.Max (2) && c.Min (2) < nearest) {
+					nearest = c.Min (2);
+					hit.transform = o.transform;
 				}
-				if (near <= far && near < best) { best = near; hit.transform = o.transform; }
 			}
 			return hit.transform != null;
 		}
@@ -141,7 +137,6 @@ namespace UnityEngine {
 
 	public static class Debug { public static void Log (object message) { Console.WriteLine (message); } }
 	public static class Resources {
-		// There is no asset store: an inactive object of that name.
 		public static Object Load (string path) { GameObject o = new GameObject (path); o.SetActive (false); return o; }
 	}
 	public static class PlayerPrefs {
@@ -151,10 +146,9 @@ namespace UnityEngine {
 	}
 
 	public class Texture2D : Object { }
-	// Screen rect, origin bottom-left.
 	public class GUITexture : Component {
-		public Rect pixelInset;
-		public bool HitTest (Vector2 point) { return pixelInset.Contains (point); }
+		public Rect pixelInset;	// origin bottom-left
+		public bool HitTest (Vector2 point) => pixelInset.Contains (point);
 	}
 	// No renderer: the matrix keeps the angle it was turned by, DrawTexture the rect and angle last drawn.
 	public struct Matrix4x4 { public float angle; }
