@@ -80,7 +80,7 @@ namespace UnityEngine {
 		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
-		public override string ToString () { return string.Format ("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
+		public override string ToString () => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
 	public struct Rect {
@@ -103,7 +103,7 @@ namespace UnityEngine {
 	public struct Touch { public Vector2 position; public TouchPhase phase; }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public static class Input {
-		public static Touch[] touches = new Touch[0];	// the touches a host sets for the frame
+		public static Touch[] touches = { };
 		public static int touchCount => touches.Length;
 		public static Dictionary<string, float> axes = new Dictionary<string, float> ();
 		public static float GetAxis (string name) { axes.TryGetValue (name, out float v); return v; }
@@ -135,7 +135,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public static class Debug { public static void Log (object message) { Console.WriteLine (message); } }
+	public static class Debug { public static void Log (object message) => Console.WriteLine (message); }
 	public static class Resources {
 		public static Object Load (string path) { GameObject o = new GameObject (path); o.SetActive (false); return o; }
 	}
@@ -145,7 +145,7 @@ namespace UnityEngine {
 		public static void SetInt (string key, int value) { values[key] = value; }
 	}
 
-	public class Texture2D : Object { }
+	public class Texture2D { }
 	public class GUITexture : Component {
 		public Rect pixelInset;	// origin bottom-left
 		public bool HitTest (Vector2 point) => pixelInset.Contains (point);
