@@ -101,7 +101,7 @@ namespace UnityEngine {
 	public static class Application { public static bool isEditor; public static int loadedLevel; }
 
 	public struct Touch { public Vector2 position; public TouchPhase phase; }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public static class Input {
 		public static Touch[] touches = { };
 		public static int touchCount => touches.Length;
