@@ -17,9 +17,6 @@ static class Program {
 			if (i >= 5 && i < 45) touches.Add (Level.At (1180, 150, Stationary));	// up_btn
 			if (i >= 55 && i < 75) touches.Add (Level.At (1180, 300, Stationary));	// down_btn
 			level.Frame (i < stop ? 1 : 0, touches.ToArray ());
-			if (i % 5 == 0) Console.WriteLine ("t {0:F1}: car {1} heading {2:F1}, wheel {3:F1} drawn at {4:F1}, fork y {5:F2}, {6}",
-				i * Level.dt, level.car.transform.position, level.car.transform.eulerAngles.z, level.wheel.jangle,
-				GUI.drawnAngle, level.fork.transform.position.y, Array.Find (level.cams, c => c.activeSelf).name);
 		}
 		Console.WriteLine ("parked {0}, failed {1}, saved level {2}, Wheely hidden {3}, housead made {4}", level.spot.car_parked,
 			level.saves.level_failed, PlayerPrefs.GetInt ("level"), !level.wheely.activeSelf, GameObject.Find ("housead(Clone)") != null);

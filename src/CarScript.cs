@@ -56,7 +56,7 @@ public class CarScript : MonoBehaviour {
 	void OnTriggerStay(Collider other){
 		// OnTriggerStay repeats on every physics step, so failed makes this run once. Any trigger
 		// not tagged finish_pos counts as a failure.
-		if (other.transform.tag !="finish_pos" && failed == false) {
+		if (other.transform.tag !="finish_pos" && failed == false && saves.level_failed == false) {
 			failed = true;
 			saves.level_failed=true;
 			AdmobAd.Instance().Init("ca-app-pub-0000000000000000/0000000000");

@@ -24,7 +24,7 @@ public class ParkingSpot : MonoBehaviour
 	
 	void Update()
 	{
-		if(second_parked && car_parked==false && saves.people_on==true)
+		if(second_parked && car_parked==false && saves.people_on==true && saves.level_failed==false)
 		{
 			// The car counts as parked once its speed drops below 1 unit per second.
 			if(rigidbody.velocity.magnitude<1f)

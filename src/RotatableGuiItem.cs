@@ -36,6 +36,7 @@ public class RotatableGuiItem : MonoBehaviour {
 	
 	private bool rotating;	/* Used so the user can click anywhere and move onto the graphic/rect, then rotate it */
 	private float initialMouseAngle;
+	private int rotatingFinger;
 	public float jangle;
 	private bool limit = false;
 	
@@ -79,6 +80,7 @@ public class RotatableGuiItem : MonoBehaviour {
 						// the wheel does not jump to the finger on first contact.
 						initialMouseAngle = (Mathf.Atan2(touchPos.y, touchPos.x) - (angle * Mathf.Deg2Rad));
 						rotating = true;
+						rotatingFinger = touch.fingerId;
 					}
 
 					
@@ -102,7 +104,7 @@ public class RotatableGuiItem : MonoBehaviour {
 			}
 			else if(touch.phase ==TouchPhase.Ended)
 			{
-				if(wheel.HitTest(touch.position))
+				if(wheel.HitTest(touch.position) || touch.fingerId == rotatingFinger)
 				{
 					rotating = false;
 					angle = 0.0f;

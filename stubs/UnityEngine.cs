@@ -44,14 +44,12 @@ namespace UnityEngine {
 		public Vector3 position, eulerAngles;
 		// Turns about the own z, the only axis the scripts turn about.
 		public void Rotate (float x, float y, float z) { eulerAngles.z += z; }
-		// Moves along the own axes, turned by the Euler angles about z, then x, then y.
+		// Moves along the own axes, turned about z, then x.
 		public void Translate (float x, float y, float z) {
 			float r = eulerAngles.z * Mathf.Deg2Rad, c = MathF.Cos (r), s = MathF.Sin (r);
 			float x1 = x * c - y * s, y1 = x * s + y * c;
 			r = eulerAngles.x * Mathf.Deg2Rad; c = MathF.Cos (r); s = MathF.Sin (r);
-			float y2 = y1 * c - z * s, z2 = y1 * s + z * c;
-			r = eulerAngles.y * Mathf.Deg2Rad; c = MathF.Cos (r); s = MathF.Sin (r);
-			position = new Vector3 (position.x + x1 * c + z2 * s, position.y + y2, position.z - x1 * s + z2 * c);
+			position = new Vector3 (position.x + x1, position.y + y1 * c - z * s, position.z + y1 * s + z * c);
 		}
 	}
 
@@ -80,7 +78,6 @@ namespace UnityEngine {
 		public static float Distance (Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
-		public override string ToString () => $"({x:F2}, {y:F2}, {z:F2})";
 	}
 
 	public struct Rect {
@@ -100,7 +97,7 @@ namespace UnityEngine {
 	public static class Screen { public static int width = 1280, height = 800; }
 	public static class Application { public static bool isEditor; public static int loadedLevel; }
 
-	public struct Touch { public Vector2 position; public TouchPhase phase; }
+	public struct Touch { public Vector2 position; public TouchPhase phase; public int fingerId; }
 	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public static class Input {
 		public static Touch[] touches = { };
@@ -150,7 +147,7 @@ namespace UnityEngine {
 		public Rect pixelInset;	// origin bottom-left
 		public bool HitTest (Vector2 point) => pixelInset.Contains (point);
 	}
-	// No renderer: the matrix keeps the angle it was turned by, DrawTexture the rect and angle last drawn.
+	// No renderer: the matrix keeps its angle, DrawTexture the rect and angle last drawn.
 	public struct Matrix4x4 { public float angle; }
 	public static class GUI {
 		public static Matrix4x4 matrix;

@@ -58,7 +58,19 @@ public class LevelTests {
 		level.Frame (1);
 		level.Frame (1);
 		Assert.True (level.carScript.failed && level.saves.level_failed);
+		Place (level.car, 0.5f, 45);	// then stops in the spot
+		level.Frame (0);
+		level.Frame (0);
+		Assert.Equal (0, PlayerPrefs.GetInt ("level"));
 		AssertEndedOnce ();
+	}
+
+	[Fact]
+	public void CarLeavesALevelFailedElsewhereAlone () {
+		level.saves.level_failed = true;
+		Place (level.car, 0, 55);
+		level.Frame (1);
+		Assert.DoesNotContain ("Load", Log);
 	}
 
 	[Fact]
@@ -99,6 +111,11 @@ public class LevelTests {
 		Assert.Equal (26.57f, level.wheel.jangle, 2);
 		Assert.Equal (level.wheel.jangle, GUI.drawnAngle);
 		level.Frame (0, Level.At (315, 215, Ended));
+		Assert.Equal (0, level.wheel.jangle);
+		level.Frame (0, Level.At (315, 215, Began));
+		level.Frame (0, Level.At (315, 165, Moved), new Touch { phase = Ended, fingerId = 1 });
+		Assert.NotEqual (0, level.wheel.jangle);
+		level.Frame (0, Level.At (900, 215, Ended));	// off the wheel
 		Assert.Equal (0, level.wheel.jangle);
 		level.wheel.SrotateAngle = 0.8f;
 		foreach (float eased in new [] { 0.4f, 0.2f, 0 }) {
