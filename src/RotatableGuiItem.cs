@@ -60,8 +60,7 @@ public class RotatableGuiItem : MonoBehaviour {
 		}
 		foreach (Touch touch in Input.touches) {
 
-			float touches= Input.touchCount;
-			steertouch =touches;
+			steertouch =Input.touchCount;
 			
 			Vector2 position = new Vector2(touch.position.x,touch.position.y);
 			// Touch positions start at the bottom-left, but GUI rects start at the top-left, so y
